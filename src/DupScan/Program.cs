@@ -5,13 +5,13 @@ namespace DupScan;
 internal static class Program
 {
     [STAThread]
-    private static async Task Main()
+    private static void Main()
     {
         ApplicationConfiguration.Initialize();
         try
         {
             using var client = new LicenseClient("dup-scan", "DupScan");
-            var restored = await client.RestoreAsync();
+            var restored = client.RestoreAsync().GetAwaiter().GetResult();
             if (!restored.Success)
             {
                 using var login = new LicenseLoginForm(client);

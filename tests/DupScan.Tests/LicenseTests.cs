@@ -19,9 +19,9 @@ public class LicenseTests
         Application.Idle += closeDialog;
         try
         {
-            var main = typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)!;
-            var run = (Task)main.Invoke(null, null)!;
-            Assert.True(run.Wait(TimeSpan.FromSeconds(30)));
+            var main = typeof(Program).Assembly.EntryPoint!;
+            Assert.NotNull(main.GetCustomAttribute<STAThreadAttribute>());
+            main.Invoke(null, null);
         }
         finally
         {
