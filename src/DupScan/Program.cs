@@ -39,11 +39,11 @@ internal static class Program
                 var result = await client.ValidateAsync(null, cancellationToken);
                 if (result.Success) continue;
                 if (main.IsDisposed) return;
-                main.BeginInvoke(new Action(() =>
+                main.BeginInvoke(() =>
                 {
                     MessageBox.Show(main, result.Message, "라이선스 확인", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     main.Close();
-                }));
+                });
                 return;
             }
         }
